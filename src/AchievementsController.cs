@@ -363,7 +363,7 @@ public class AchievementsController : MonoBehaviour
                             // 350
                             changed = true;
                             io.UpdateAchievements("Purchases", true, i);
-                            inboxIO.AddReward("Reward for making 20 purchases", 350);
+                            inboxIO.AddReward("Reward for making 200 purchases", 350);
                         }
                         break;
                 }
@@ -504,7 +504,7 @@ public class AchievementsController : MonoBehaviour
                 // else, show 
                 levelProgress.value = (i + 1) / 3F;
 
-                if (i == 3)
+                if (i == 2)
                 {
                     levelRewardText.gameObject.SetActive(false);
                     levelCompImage.gameObject.SetActive(true);
@@ -516,6 +516,7 @@ public class AchievementsController : MonoBehaviour
                 // i = 2 gives 90.
                 double results = 15 + (22.5 * i) + (7.5 * Mathf.Pow(i, 2));
                 levelRewardText.text = results + "";
+                i = io.GetAchievements(1).Length;
             }
 
         }

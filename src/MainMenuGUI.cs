@@ -85,6 +85,7 @@ public class MainMenuGUI : MonoBehaviour
             // Starts loading "Levels" at once but holds activation, so ShowLevelPanel can switch
             // scenes without a load wait.
             StartCoroutine(LoadLevelScene());
+            StartCoroutine(GetText());
 
             if (PlayerPrefs.GetString("playerGender").Equals("male"))
             {
@@ -240,11 +241,11 @@ public class MainMenuGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// difficulty is never assigned here, so this returns 0 unless set elsewhere.
+    /// The saved setting: 1, 2 or 3, or 0 before any was chosen.
     /// </summary>
     public int GetDifficulty()
     {
-        return difficulty;
+        return PlayerPrefs.GetInt("difficultySetting");
     }
 
     /// <summary>

@@ -338,6 +338,7 @@ public class MissionController : MonoBehaviour {
         level = System.Convert.ToInt32(gm.GetLevelSelected());
 
         levelText.text = "STAGE " + level;
+        PowerupEvaluator();
 
         missionAText.text = quest.GetQuest()[level - 1].GetFirst().ToString();
         missionBText.text = quest.GetQuest()[level - 1].GetSecond();
@@ -385,8 +386,8 @@ public class MissionController : MonoBehaviour {
         pData.SetProgress("", false);
         pData.SetTypes("", false);
 
-		// Sets the saved star count to a fixed 16 rather than zero.
-		pData.UpdateStars = 16;
+		pData.UpdateStars = 0;
+		mc.SetQuestCount(0);
         
         
         pData.SaveData();

@@ -37,6 +37,7 @@ public class PlayerDataController : MonoBehaviour
     {
         if (File.Exists(Application.persistentDataPath + "/playerData.cat"))
         {
+            LoadData();
         }
     }
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StatsGUI : MonoBehaviour
+{
+    public PlayerDataController pData;
+
+    public void ResetPlayer()
+    {
+        pData.ResetStats();
+    }
+}
