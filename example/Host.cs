@@ -39,7 +39,7 @@ public static class Host
         return loading;
     }
 
-    /// <summary>Taps until the fade starts, then delivers the fade's end.</summary>
+    /// <summary>Taps until the fade starts, delivers the fade's end, and runs the next scene's first frame.</summary>
     public static void TapThrough(LoadingScreen loading)
     {
         while (loading.fadeAnimation.GetInteger("FadeOut") == 0)
@@ -48,7 +48,7 @@ public static class Host
             Frames(1);
         }
         loading.gameObject.SendMessage("OnFadeComplete", "WelcomeGUI");
-        Frames(1);
+        Frames(2);
     }
 
     /// <summary>From the main menu to the level select, once its missions are made.</summary>

@@ -138,6 +138,7 @@ public static class Scenes
         }
 
         Btn("BtnPlay", root, menu.ShowLevelPanel);
+        Btn("BtnSettings", root, () => menu.ShowPanel(0));
         Btn("BtnShop", root, () => menu.ShowPanel(2));
         Btn("BtnAchievements", root, () => menu.ShowPanel(3));
         Btn("BtnInbox", root, () => { inboxPanel.SetActive(true); menu.dimPanel.SetActive(true); });

@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         Host.Reset(data);
         // A new process starts these counters at zero; the game keeps them across scenes.
         new MissionConstructor().SetQuestCount(0);
+        new Quests("", false, "", false, "", false, false, 0).GetQuest().Clear();
         new CoinUI().ResetCoinCount();
         PlayerPrefs.SetString("playerName", "Alex");
         PlayerPrefs.SetString("playerGender", "female");
