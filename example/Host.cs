@@ -10,7 +10,8 @@ public static class Host
     /// <summary>Track units a frame.</summary>
     public const float Speed = 1f;
 
-    private static GameObject stoppedPlayer;
+    private static GameObject rolling;
+    private static bool stopped;
 
     /// <summary>A fresh run on the given data folder, with the example's scenes.</summary>
     public static void Reset(string dataPath)
@@ -77,7 +78,14 @@ public static class Host
     private static void Roll()
     {
         GameObject player = GameObject.Find("Player");
-        if (player == null || player == stoppedPlayer)
+        if (player != rolling)
+        {
+            // A new level: the player starts rolling after its first frame.
+            rolling = player;
+            stopped = false;
+            return;
+        }
+        if (player == null || stopped)
             return;
         Vector3 position = player.transform.position;
         float from = position.z;
@@ -90,7 +98,7 @@ public static class Host
             if (prop.tag != "Coins")
             {
                 position.z = at.z;
-                stoppedPlayer = player;
+                stopped = true;
             }
             player.transform.position = position;
             player.SendMessage("OnTriggerEnter", prop.GetComponent<Collider>());
