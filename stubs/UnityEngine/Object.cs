@@ -161,6 +161,11 @@ namespace UnityEngine
             return children.Find(child => child.gameObject.name == name);
         }
 
+        public int childCount
+        {
+            get { return children.Count; }
+        }
+
         public Transform GetChild(int index)
         {
             return children[index];
