@@ -609,8 +609,8 @@ public class AchievementsController : MonoBehaviour
                         break;
                 }
 
-                // Gives 6, 29, 87, 180 and 308 for i = 0 to 4.
-                coinRewardText.text = (6 + (5.5f * i) + (17.5f * Mathf.Pow(i, 2))) + "";
+                // The coin rewards: 10, 25, 75, 200 and 300 for i = 0 to 4.
+                coinRewardText.text = new int[] { 10, 25, 75, 200, 300 }[i] + "";
                 // Ends the loop at the first incomplete tier, so the bar and reward text reflect
                 // only that tier.
                 i = io.GetAchievements(3).Length;
@@ -710,8 +710,8 @@ public class AchievementsController : MonoBehaviour
                         break;
                 }
 
-                // Rounded quadratic fit that gives 44, 106, 171, 241 and 314 for i = 0 to 4.
-                failRewardText.text = Mathf.RoundToInt(43.5714f + (60.3571f * i) + (1.78571f * Mathf.Pow(i, 2))) + "";
+                // The fail rewards: 50, 100, 150, 275 and 300 for i = 0 to 4.
+                failRewardText.text = new int[] { 50, 100, 150, 275, 300 }[i] + "";
                 i = io.GetAchievements(6).Length;
             }
         }
@@ -749,8 +749,8 @@ public class AchievementsController : MonoBehaviour
                         break;
                 }
 
-                // Rounded quadratic fit that gives 51, 71, 154 and 299 for i = 0 to 3.
-                pLevelRewardText.text = Mathf.RoundToInt(51.25f - (11.25f * i) + 31.25f * Mathf.Pow(i, 2)) + "";
+                // The player level rewards: 50, 75, 150 and 300 for i = 0 to 3.
+                pLevelRewardText.text = new int[] { 50, 75, 150, 300 }[i] + "";
                 i = io.GetAchievements(7).Length;
             }
         }

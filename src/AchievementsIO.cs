@@ -59,7 +59,7 @@ public class AchievementsIO : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/playerAchievements.cat"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerAchievements.cat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/playerAchievements.cat", FileMode.Open);
             Achievements data = (Achievements)bf.Deserialize(file);
             file.Close();
             levelAchievements = data.levelAchievement;
@@ -73,8 +73,7 @@ public class AchievementsIO : MonoBehaviour
         else
         {
             Debug.Log("Achievement File Not Found - Creating!");
-            FileStream file = File.Create(Application.persistentDataPath + "/playerAchievements.cat");
-            file.Close();
+            CreateAchievements();
         }
     }
 

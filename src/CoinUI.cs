@@ -40,10 +40,11 @@ public class CoinUI : MonoBehaviour
             other.gameObject.SetActive(false);
             if (PlayerPrefs.GetString("use2xCoins").Equals("true") && PlayerPrefs.GetString("activateDoubleCoin").Equals("true"))
             {
+                int counted = Mathf.RoundToInt(realCoinValue);
                 realCoinValue += pData.PlayerDoubleValue;
                 // The float total keeps any fractional doubled value between pickups, and the
-                // display is rounded from it.
-                CoinCount = Mathf.RoundToInt(realCoinValue);
+                // count grows by the change in its rounded value.
+                CoinCount += Mathf.RoundToInt(realCoinValue) - counted;
                 CoinScore.text = CoinCount + "";
                 WinPanelCoin.text = CoinCount + "";
             }

@@ -108,8 +108,8 @@ public class InboxController : MonoBehaviour
     }
     private void DeleteDisplay()
     {
-        // Assumes the panel's children are exactly the rows, in message order.
-        for (int i = 0; i < (inboxIO.GetMessages().Length); i++)
+        // Assumes the panel's children are exactly the rows.
+        for (int i = 0; i < inboxPanel.transform.childCount; i++)
         {
 
             GameObject rewardObj = inboxPanel.transform.GetChild(i).gameObject;
@@ -130,6 +130,7 @@ public class InboxController : MonoBehaviour
         inboxPanel.SetActive(true);
 
         // < call this here to force refresh >
+        DeleteDisplay();
         displayedAll = false;
 
         inboxPanel.SetActive(false);

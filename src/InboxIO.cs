@@ -40,7 +40,7 @@ public class InboxIO : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/inboxIO.cat"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/inboxIO.cat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/inboxIO.cat", FileMode.Open);
             Inbox data = (Inbox)bf.Deserialize(file);
             file.Close();
 
@@ -50,8 +50,7 @@ public class InboxIO : MonoBehaviour
         else
         {
             Debug.Log("ERROR - Creating New Inbox Data File");
-            FileStream file = File.Create(Application.persistentDataPath + "/inboxIO.cat");
-            file.Close();
+            CreateInbox();
         }
     }
 
@@ -83,6 +82,8 @@ public class InboxIO : MonoBehaviour
         var msgsToDelete = inboxMessages.ToList();
         var valsToDelete = inboxRewards.ToList();
         var index = msgsToDelete.IndexOf(messageToDelete);
+        if (index < 0)
+            return;
         var msgInIndex = msgsToDelete[index];
         var valInIndex = valsToDelete[index];
 

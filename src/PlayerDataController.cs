@@ -87,7 +87,7 @@ public class PlayerDataController : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/playerData.cat"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerData.cat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/playerData.cat", FileMode.Open);
             PlayerPowerups powers = (PlayerPowerups)bf.Deserialize(file);
             PlayerMission mission = (PlayerMission)bf.Deserialize(file);
             PlayerStats stats = (PlayerStats)bf.Deserialize(file);
@@ -122,8 +122,7 @@ public class PlayerDataController : MonoBehaviour
         else
         {
             Debug.Log("ERROR - Creating Player Data File");
-            FileStream file = File.Create(Application.persistentDataPath + "/playerData.cat");
-            file.Close();
+            SaveData();
         }
     }
 

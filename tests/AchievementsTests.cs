@@ -43,8 +43,8 @@ public class AchievementsTests : GameTest
         Assert.Equal(new[] { true, true, false }, ach.io.GetAchievements(1));
         Assert.Equal(new[] { true, false, false, false }, ach.io.GetAchievements(7));
 
-        Assert.Equal(("Beat 15th level", "Get 50 stars", "150", "Collect 500 coins", "29"), (ach.levelText.text, ach.starText.text, ach.starRewardText.text, ach.coinText.text, ach.coinRewardText.text));
-        Assert.Equal(("Fail 100 times", "106", "Reach Player Level 25", "71", "50"), (ach.failText.text, ach.failRewardText.text, ach.pLevelText.text, ach.pLevelRewardText.text, ach.purchaseRewardText.text));
+        Assert.Equal(("Beat 15th level", "Get 50 stars", "150", "Collect 500 coins", "25"), (ach.levelText.text, ach.starText.text, ach.starRewardText.text, ach.coinText.text, ach.coinRewardText.text));
+        Assert.Equal(("Fail 100 times", "100", "Reach Player Level 25", "75", "50"), (ach.failText.text, ach.failRewardText.text, ach.pLevelText.text, ach.pLevelRewardText.text, ach.purchaseRewardText.text));
         Assert.Equal(0.8f, ach.starProgress.value, 4);
 
         Host.Press("BtnAchievements");
@@ -133,13 +133,15 @@ public class AchievementsTests : GameTest
     }
 
     [Fact]
-    public void NewRewardsShowOnceTheInboxIsOpen()
+    public void NewRewardsShowOnceTheInboxIsOpenWithoutRepeatingTheRowsShown()
     {
-        MenuWith(pData => { });
+        MenuWith(pData => pData.SetMissionLevelProgress(5, 2, true));
+        Host.Press("BtnInbox");
         Find<PlayerDataController>("PlayerData").UpdateStats("Purchases", 20);
         Host.Frames(1);
         Host.Press("BtnInbox");
         Transform rows = GameObject.Find("Rows").transform;
+        Assert.Equal(2, rows.childCount);
         Assert.Equal("Reward for making 20 purchases", rows.GetChild(rows.childCount - 1).Find("RewardMessage").GetComponent<Text>().text);
     }
 }

@@ -33,6 +33,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void SaveFilesMissingAtTheirFirstReadAreWrittenAndReadAgain()
+    {
+        ToMenu();
+        File.Delete(data + "/playerData.cat");
+        PlayerDataController pData = Find<PlayerDataController>("PlayerData");
+        pData.LoadData();
+        pData.LoadData();
+        Assert.Equal(1, pData.CurrentPlayerLevel);
+
+        File.Delete(data + "/playerAchievements.cat");
+        Engine.LoadScene("WelcomeGUI");
+        Host.Frames(1);
+        Assert.Equal(new[] { false, false, false }, Find<AchievementsIO>("Achievements").GetAchievements(1));
+    }
+
+    [Fact]
     public void MenuShowsTheSavedCoinsAndTheAvatarByGender()
     {
         MainMenuGUI menu = ToMenu();

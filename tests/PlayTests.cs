@@ -74,6 +74,13 @@ public class PlayTests : GameTest
         RunTo(player, 12);
         Assert.Equal("4", Find<Text>("Score_Coin").text);
         Assert.Equal(4, player.GetComponent<CoinUI>().GetCoinScore());
+
+        // A coin counted plainly in between is kept when doubling goes on again: 4 + 1 + 2.
+        PlayerPrefs.SetString("activateDoubleCoin", "false");
+        RunTo(player, 16);
+        PlayerPrefs.SetString("activateDoubleCoin", "true");
+        RunTo(player, 20);
+        Assert.Equal(7, player.GetComponent<CoinUI>().GetCoinScore());
     }
 
     [Fact]
