@@ -499,7 +499,7 @@ public class AchievementsController : MonoBehaviour
             if (io.GetAchievements(1)[i])
             {
                 // Set Text
-                levelText.text = levelAch[(i + 1)] + "";
+                levelText.text = levelAch[(i + 1)];
 
                 // else, show 
                 levelProgress.value = (i + 1) / 3F;
@@ -721,7 +721,7 @@ public class AchievementsController : MonoBehaviour
         {
             if (io.GetAchievements(7)[i])
             {
-                pLevelText.text = (pLevelAch[i + 1] + "");
+                pLevelText.text = pLevelAch[i + 1];
                 pLevelProgress.value = ((i + 1) / 4F);
 
                 if (i == 3)

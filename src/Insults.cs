@@ -51,7 +51,7 @@ public class Insults : MonoBehaviour {
         }
 
         previousInsultIndex = randomIndex;
-        insult.text = insults[randomIndex].ToString();
+        insult.text = insults[randomIndex];
 
     }
 	

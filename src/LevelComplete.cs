@@ -43,7 +43,7 @@ public class LevelComplete : MonoBehaviour
             int expToLvl = (int)(System.Math.Pow(pData.CurrentPlayerLevel, 2) + 399);
             int currentExp = pData.UpdateCurrentExp;
             playerExp.text = currentExp + "/" + (expToLvl);
-            expSlider.value = ((float)currentExp / (float)expToLvl);
+            expSlider.value = ((float)currentExp / expToLvl);
             StarValidator();
             starsAchieved = 0;
         }

@@ -38,7 +38,7 @@ public class LevelGUI : MonoBehaviour
         playerLevel.text = level.ToString();
         playerExp.text = currentExp + "/" + (expToLvl);
         playerName.text = PlayerPrefs.GetString("playerName");
-        expSlider.value = ((float)currentExp/(float)expToLvl);
+        expSlider.value = ((float)currentExp/expToLvl);
     }
 	void Update ()
     {

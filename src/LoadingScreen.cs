@@ -51,7 +51,7 @@ public class LoadingScreen : MonoBehaviour
         if (vltimer >= timer && slider.value <= 1f)
         {
             timer = Random.Range(0.1f, 0.5f);
-            progress = UnityEngine.Random.Range(0.05f, 0.1f);
+            progress = Random.Range(0.05f, 0.1f);
             slider.value += progress;
             vltimer = 0;
         }
@@ -73,7 +73,7 @@ public class LoadingScreen : MonoBehaviour
             hintLink = Random.Range(0, hints.Length);
         }
         prevHint = hintLink;
-        hintText.text = hints[hintLink].ToString();
+        hintText.text = hints[hintLink];
     }
     public void ReloadHint(int reload)
     {

@@ -55,7 +55,7 @@ public class MainMenuGUI : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get("http://gamehost.example/wp-content/uploads/2017/candlepin/getdate.php");
         yield return www.SendWebRequest();
 
-        string datetime = www.downloadHandler.text.ToString();
+        string datetime = www.downloadHandler.text;
         string[] current = datetime.Split('/');
         string[] date = current[0].Split('-');
         string[] time = current[1].Split(':');

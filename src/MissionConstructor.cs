@@ -33,7 +33,7 @@ public class MissionConstructor : MonoBehaviour
         }
 
         // Throws FormatException if the object name is not an integer.
-        level = System.Convert.ToInt32(gameObject.transform.gameObject.name);
+        level = System.Convert.ToInt32(gameObject.name);
 
         // Assumes 18 levels per page; this overrides the initial 6.
         totalLevels = levelGui.pages.Length * 18;

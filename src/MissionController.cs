@@ -66,7 +66,7 @@ public class MissionController : MonoBehaviour {
     void Update()
     {
 
-        if (transform.gameObject.name.Equals("Player"))
+        if (gameObject.name.Equals("Player"))
         {
             MissionEvaluator();
         }
@@ -340,7 +340,7 @@ public class MissionController : MonoBehaviour {
         levelText.text = "STAGE " + level;
         PowerupEvaluator();
 
-        missionAText.text = quest.GetQuest()[level - 1].GetFirst().ToString();
+        missionAText.text = quest.GetQuest()[level - 1].GetFirst();
         missionBText.text = quest.GetQuest()[level - 1].GetSecond();
         missionCText.text = quest.GetQuest()[level - 1].GetThird();
 
@@ -348,15 +348,15 @@ public class MissionController : MonoBehaviour {
         // another level is shown.
         if (pData.GetMissionLevelProgress(level - 1)[0].Equals("True"))
         {
-            missionAImage.GetComponent<Image>().color = completeCol;
+            missionAImage.color = completeCol;
         }
         if (pData.GetMissionLevelProgress(level - 1)[1].Equals("True"))
         {
-            missionBImage.GetComponent<Image>().color = completeCol;
+            missionBImage.color = completeCol;
         }
         if (pData.GetMissionLevelProgress(level - 1)[2].Equals("True"))
         {
-            missionCImage.GetComponent<Image>().color = completeCol;
+            missionCImage.color = completeCol;
         }
 
         dev.Log("Progress for " + level + " : " + pData.GetLevelProgress()[level - 1]);
@@ -366,9 +366,9 @@ public class MissionController : MonoBehaviour {
 
     public void ReturnImageMainMenu()
     {
-        missionAImage.GetComponent<Image>().color = incompleteCol;
-        missionBImage.GetComponent<Image>().color = incompleteCol;
-        missionCImage.GetComponent<Image>().color = incompleteCol;
+        missionAImage.color = incompleteCol;
+        missionBImage.color = incompleteCol;
+        missionCImage.color = incompleteCol;
 
     }
 

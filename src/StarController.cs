@@ -13,7 +13,7 @@ public class StarController : MonoBehaviour {
 
 	void Start () {
 
-        int level = System.Convert.ToInt32(gameObject.transform.gameObject.name);
+        int level = System.Convert.ToInt32(gameObject.name);
 
         for (int i = 0; i < 3; i++) {
             // Only goals 0 to 2 count; index 3 is the all-done flag.
