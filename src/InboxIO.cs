@@ -84,8 +84,6 @@ public class InboxIO : MonoBehaviour
         var index = msgsToDelete.IndexOf(messageToDelete);
         if (index < 0)
             return;
-        var msgInIndex = msgsToDelete[index];
-        var valInIndex = valsToDelete[index];
 
         int count = inboxMessages.Length;
 

@@ -59,8 +59,6 @@ public class MainMenuGUI : MonoBehaviour
         string[] current = datetime.Split('/');
         string[] date = current[0].Split('-');
         string[] time = current[1].Split(':');
-        string formatString = "yyyyMMdd HH:mm";
-        System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("fr-FR");
 
         // Date parts arrive day first, so date[2] is the year and date[0] the day; seconds are
         // always zero.

@@ -8,7 +8,6 @@ public class StarController : MonoBehaviour {
     public GameObject[] stars;
     public PlayerDataController pData;
 
-    private static int tempStars;
     private int starsAchieved;
 
 	void Start () {
