@@ -67,13 +67,13 @@ public class LoadingScreen : MonoBehaviour
 
     private void HintRandomiser()
     {
-        int hintLink = Random.Range(0, hints.Length);
-        while (prevHint == hintLink)
+        int hintIndex = Random.Range(0, hints.Length);
+        while (prevHint == hintIndex)
         {
-            hintLink = Random.Range(0, hints.Length);
+            hintIndex = Random.Range(0, hints.Length);
         }
-        prevHint = hintLink;
-        hintText.text = hints[hintLink];
+        prevHint = hintIndex;
+        hintText.text = hints[hintIndex];
     }
     public void ReloadHint(int reload)
     {
